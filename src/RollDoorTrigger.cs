@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RollDoorTrigger : MonoBehaviour
+{
+    public GameObject[] rollDoors;
+    /// <summary>
+    /// Holds the Rigidbody objects currently inside. The doors close only when this list empties.
+    /// </summary>
+    public List<GameObject> trigObjects = new List<GameObject>();
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Only bodies with a Rigidbody open the doors. The Contains check stops one object with
+        // several colliders being listed twice.
+        if (other.gameObject.GetComponent<Rigidbody>())
+        {
+            if (!trigObjects.Contains(other.gameObject))
+            {
+                trigObjects.Add(other.gameObject);
+            }
+
+            for (int i = 0; i < rollDoors.Length; i++)
+            {
+                rollDoors[i].GetComponent<RollDoor>().OpenDoor();
+            }
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (trigObjects.Contains(other.gameObject))
+        {
+            trigObjects.Remove(other.gameObject);
+        }
+
+        // An untracked object leaving still runs this empty check.
+        if (trigObjects.Count == 0)
+        {
+            for (int i = 0; i < rollDoors.Length; i++)
+            {
+                rollDoors[i].GetComponent<RollDoor>().CloseDoor();
+            }
+        }
+    }
+}
