@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MWStop : MonoBehaviour {
+    public MWPlay mwPlay;
+
+    public void MWStopState() {
+        mwPlay.GetComponent<AudioSource>().Stop();
+    }
+}
