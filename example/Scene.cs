@@ -125,9 +125,9 @@ static class Scene
         hand.slap = Clip("Slap");
         hand.attack = Clip("Attack");
         hand.damage = 10;
-        foreach (var (number, name, power, now, all, delay, reload) in new[] { (2, "HandRevolver", 25, 6, 12, 0.3f, 1.5f), (3, "HandAK", 15, 30, 60, 0.1f, 2f) }) {
+        foreach (var (number, name, power, now, all, delay, reloadOut, reloadIn) in new[] { (2, "HandRevolver", 25, 6, 12, 0.3f, "RevolverOpen", "RevolverReload"), (3, "HandAK", 15, 30, 60, 0.1f, "MagazineOut", "MagazineIn") }) {
             Gun gun = Weapon(number, name, typeof(Gun), typeof(GunShake)).GetComponent<Gun>();
-            Anim(gun.gameObject, ("isReload", "ReloadEnd", reload));
+            Anim(gun.gameObject, ("isReload", reloadOut, 0.3f), ("isReload", reloadIn, 1.2f), ("isReload", "ReloadEnd", 1.5f));
             gun.isAutomatic = number == 3;
             gun.gunPower = power;
             gun.ammoNow = gun.ammoNowMax = now;
@@ -138,9 +138,11 @@ static class Scene
             gun.hitParticle = impact;
             gun.shot = Clip("Shot");
             gun.trigger = Clip("Trigger");
+            gun.revolverOpen = gun.magazineOut = Clip(reloadOut);
+            gun.revolverReload = gun.magazineIn = Clip(reloadIn);
         }
         HandsBall balls = Weapon(7, "HandBalls", typeof(HandsBall)).GetComponent<HandsBall>();
-        Anim(balls.gameObject, ("isDrop", "DropToy", 0.4f));
+        Anim(balls.gameObject, ("isDrop", "DropToy", 0.4f), ("isDrop", "RendererOn", 0.8f));
         balls.ballCount = 2;
         balls.handsToy = Obj("HeldBall", 0, 0, 0, balls.transform, "Untagged", typeof(Renderer));
         balls.newToy = ball;

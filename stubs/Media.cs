@@ -34,7 +34,7 @@ namespace UnityEngine
         public static bool pause;
     }
 
-    public enum FilterMode { Point, Bilinear }
+    public enum FilterMode { Point }
     public enum ScaleMode { StretchToFill }
 
     public class Texture : Object
@@ -89,10 +89,9 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<int, float> floats = new Dictionary<int, float>();
-        public Shader shader { get; }
         public Texture mainTexture;
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
 
         public void SetFloat(int nameID, float value) => floats[nameID] = value;
         public float GetFloat(int nameID) => floats.TryGetValue(nameID, out float value) ? value : 0;
@@ -104,10 +103,7 @@ namespace UnityEngine
         public bool enabled = true;
 
         /// <summary>The renderer's own material, made on first use.</summary>
-        public Material material {
-            get => ownMaterial ?? (ownMaterial = new Material(null) { name = name + " (Instance)" });
-            set => ownMaterial = value;
-        }
+        public Material material => ownMaterial ?? (ownMaterial = new Material(null) { name = name + " (Instance)" });
     }
 
     public class Light : Behaviour

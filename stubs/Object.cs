@@ -139,7 +139,6 @@ namespace UnityEngine
         /// <summary>The active objects only, this one included.</summary>
         public T[] GetComponentsInChildren<T>() => Subtree().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
-        public static GameObject Find(string name) => Engine.Scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Scene.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
@@ -173,7 +172,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -231,7 +230,6 @@ namespace UnityEngine
         public Transform GetChild(int index) => children[index];
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 
         /// <summary>Moves along the object's own axes.</summary>
