@@ -330,15 +330,18 @@ public class JobTests
     }
 
     [Fact]
-    public void People_FightBackAndTheToyPistolTurnsThoseNear()
+    public void People_FightBackWhenHurt()
     {
         Play("goto Walker", "look Walker", "Mouse0", "wait 2.5");
         Assert.InRange(Player.playerHealth, 25, 90);
+    }
+
+    [Fact]
+    public void People_ToyPistolTurnsThoseWithin10Units()
+    {
         Buy("ToyPistol");
         Assert.Equal(10, InHand);
-        Play("goto Walker", "wait 0.1");
-        game.Find("Walker").transform.rotation = Quaternion.identity;
-        Play("Mouse0");
+        Assert.Contains("sound ToyShot", Play("goto Walker", "Mouse0"));
         Assert.True(game.Find("Walker").transform.forward.z < -0.9f);
         Assert.Equal(1, game.Find("Cop").transform.forward.z, 3);
     }
