@@ -105,7 +105,7 @@ namespace UnityEngine
             MonoBehaviour[] all = Subtree().SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();
             bool[] was = all.Select(b => b.isActiveAndEnabled).ToArray();
             isActive = value;
-            if (!value) Engine.StopCoroutines(c => c.gameObject.activeInHierarchy == false);
+            if (!value) Engine.StopCoroutines(c => !c.gameObject.activeInHierarchy);
             for (int i = 0; i < all.Length; i++) {
                 if (was[i] != all[i].isActiveAndEnabled) all[i].Toggled();
             }
