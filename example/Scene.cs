@@ -19,12 +19,13 @@ static class Scene
         return g;
     }
 
-    static BoxCollider Box(GameObject g, float size, bool isTrigger = false)
+    static void Box(GameObject g, float size) => Box(g, new Vector3(size, size, size));
+
+    static void Box(GameObject g, Vector3 size, bool isTrigger = false)
     {
         var box = g.AddComponent<BoxCollider>();
-        box.size = new Vector3(size, size, size);
+        box.size = size;
         box.isTrigger = isTrigger;
-        return box;
     }
 
     static Rigidbody Body(GameObject g, bool isKinematic)
@@ -81,7 +82,7 @@ static class Scene
         Anim(root);
         GameObject body = Obj(name + "Body", 0, 0, 0, root.transform, "HitBox", typeof(HitBox), typeof(CharacterJoint));
         body.GetComponent<HitBox>().hitBoxFactor = 0.8f;
-        body.AddComponent<BoxCollider>().size = new Vector3(0.6f, 1.8f, 0.4f);
+        Box(body, new Vector3(0.6f, 1.8f, 0.4f));
         Body(body, true);
         GameObject fist = Obj(name + "Fist", 0, 0.5f, 0.6f, root.transform, "Untagged", typeof(TriggerBox), typeof(AudioSource));
         fist.GetComponent<TriggerBox>().punches = new[] { Clip("Punch1"), Clip("Punch2") };
@@ -102,13 +103,13 @@ static class Scene
 
         // The player, the camera and the weapons under it, by weapon number.
         GameObject player = Obj("Player", 0, 1, -8, null, "Player", typeof(FirstPersonController));
-        player.AddComponent<BoxCollider>().size = new Vector3(0.6f, 2, 0.6f);
+        Box(player, new Vector3(0.6f, 2, 0.6f));
         Body(player, true);
         GameObject camPos = Obj("CamPos", 0, 0.6f, 0, player.transform);
         GameObject cam = Obj("MainCamera", 0, 0.6f, 0, player.transform, "MainCamera", typeof(Camera), typeof(Toggler), typeof(Blur), typeof(MotionBlur), typeof(VignetteAndChromaticAberration));
         cam.GetComponent<Toggler>().toggler = new Texture2D(32, 32) { name = "Hint" };
         cam.GetComponent<Blur>().enabled = cam.GetComponent<MotionBlur>().enabled = cam.GetComponent<VignetteAndChromaticAberration>().enabled = false;
-        Box(cam, 0.3f, true);
+        Box(cam, new Vector3(0.3f, 0.3f, 0.3f), true);
         Body(cam, true);
 
         Text ammoText = Ui<Text>("AmmoText", null);
@@ -187,7 +188,7 @@ static class Scene
         node1.transform.rotation = Quaternion.Euler(40, 0, 0);
         node2.transform.rotation = Quaternion.Euler(-90, 0, 0);
         GameObject prisonDoor = Obj("PrisonDoor", 67, 1, 0, null, "Door", typeof(Door));
-        prisonDoor.AddComponent<BoxCollider>().size = new Vector3(1, 2, 0.1f);
+        Box(prisonDoor, new Vector3(1, 2, 0.1f));
 
         PlayerParams playerParams = scripts.GetComponent<PlayerParams>();
         playerParams.prisonDoor = prisonDoor;
@@ -249,13 +250,11 @@ static class Scene
         // The world.
         Obj("Snow", 0, 7, -8, null, "Untagged", typeof(Snow)).GetComponent<Snow>().player = player;
         GameObject house = Obj("House", -30, 1.5f, 0, null, "Untagged", typeof(HouseTrigger));
-        house.AddComponent<BoxCollider>().size = new Vector3(4, 3, 4);
-        house.GetComponent<BoxCollider>().isTrigger = true;
+        Box(house, new Vector3(4, 3, 4), true);
         house.GetComponent<HouseTrigger>().dayAudio = dayAudio;
         house.GetComponent<HouseTrigger>().watADay = Clip("WatADay");
         GameObject garage = Obj("Garage", -24, 1.5f, 0, null, "Untagged", typeof(RollDoorTrigger));
-        garage.AddComponent<BoxCollider>().size = new Vector3(4, 3, 4);
-        garage.GetComponent<BoxCollider>().isTrigger = true;
+        Box(garage, new Vector3(4, 3, 4), true);
         GameObject rollDoor = Obj("RollDoor", -24, 1.5f, 2.5f, null, "Untagged", typeof(RollDoor));
         rollDoor.GetComponent<RollDoor>().zOffset = 2;
         garage.GetComponent<RollDoorTrigger>().rollDoors = new[] { rollDoor };
@@ -283,7 +282,7 @@ static class Scene
         }
 
         GameObject door = Obj("Door", 64, 1, 0, null, "Door", typeof(Door));
-        door.AddComponent<BoxCollider>().size = new Vector3(1, 2, 0.1f);
+        Box(door, new Vector3(1, 2, 0.1f));
         GameObject car = Obj("Car", 70, 0, 0);
         GameObject carDoor = Obj("CarDoor", 0, 1, 0, car.transform, "DoorTrigger", typeof(DoorTrigger));
         Box(carDoor, 0.8f);
@@ -326,7 +325,7 @@ static class Scene
         Box(floppy, 0.3f);
 
         GameObject tv = Obj("TV", 100, 1, 0, null, "Untagged", typeof(TVSet), typeof(AudioSource));
-        tv.AddComponent<BoxCollider>().size = new Vector3(1, 0.8f, 0.2f);
+        Box(tv, new Vector3(1, 0.8f, 0.2f));
         tv.GetComponent<TVSet>().renderer = tv.AddComponent<Renderer>();
         tv.GetComponent<TVSet>().movTexture = new MovieTexture { name = "Movie", audioClip = Clip("MovieSound") };
 
