@@ -223,8 +223,9 @@ public class Inventory : MonoBehaviour
             {
                 invMenuPanel.SetActive(true);
 
-                // Items used by hand, like matches, can only be dropped, not used from the menu.
-                if (inventoryItems[i].itemType == Item.ItemType.ForHands) useButton.interactable = false;
+                // Items used by hand, like matches, can only be dropped, not used from the menu;
+                // any other item can be used.
+                useButton.interactable = inventoryItems[i].itemType != Item.ItemType.ForHands;
             }
         }
     }

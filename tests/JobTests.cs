@@ -174,10 +174,15 @@ public class JobTests
     [Fact]
     public void Inventory_MatchesCannotBeUsedAndDropWithTheirCount()
     {
+        Use("Burger");
         Use("Matches");
-        string status = Play("Tab", "slot 0", "click Use");
+        string status = Play("Tab", "slot 1", "click Use");
         Assert.Contains("Matches x2", status.Split('\n').Last());
-        Assert.Contains("spawned Matches(Clone)", Play("click Drop"));
+        // Closed with Tab, the matches' menu leaves Use on for the burger.
+        string eat = Play("Tab", "Tab", "slot 0", "click Use");
+        Assert.Contains("sound Eating", eat);
+        Assert.Contains("Inventory (1/20) Matches x2", eat);
+        Assert.Contains("spawned Matches(Clone)", Play("slot 1", "click Drop"));
         Assert.Equal(2, game.Find("Matches(Clone)").GetComponent<Element>().amount);
         Play("Tab", "wheel 1");
         Assert.Equal(0, InHand);
