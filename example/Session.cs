@@ -136,7 +136,7 @@ public class Session
     /// <summary>The object's state and position, then its components' public fields and properties.</summary>
     static string Inspect(GameObject g)
     {
-        var text = new StringBuilder(g.name + " active " + g.activeInHierarchy + " at " + g.transform.position + " facing " + g.transform.forward + " scale " + g.transform.localScale);
+        var text = new StringBuilder(g.name + " active " + g.activeInHierarchy + " at " + g.transform.position + " facing " + g.transform.forward + " up " + g.transform.up + " scale " + g.transform.localScale);
         foreach (Component c in g.GetComponents<Component>().Where(c => !(c is Transform))) {
             var values = new List<string>();
             for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType) {
@@ -151,6 +151,7 @@ public class Session
 
     static string Show(object value)
     {
+        if (value is Material m && m) return m.name + string.Concat(m.floats.Select(p => " " + Shader.PropertyName(p.Key) + "=" + Show(p.Value)));
         if (value is UnityEngine.Object o) return o ? o.name : "null";
         if (value is float f) return f.ToString("0.##", CultureInfo.InvariantCulture);
         if (value is IEnumerable list && !(value is string)) return "[" + string.Join(", ", list.Cast<object>().Select(Show)) + "]";

@@ -2,6 +2,7 @@
 // state that src/ and the start call; nothing is heard or drawn.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -84,11 +85,14 @@ namespace UnityEngine
             if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1;
             return id;
         }
+
+        /// <summary>The name behind a property id.</summary>
+        public static string PropertyName(int id) => ids.First(p => p.Value == id).Key;
     }
 
     public class Material : Object
     {
-        readonly Dictionary<int, float> floats = new Dictionary<int, float>();
+        public readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         public Texture mainTexture;
 
         public Material(Shader shader) { }
