@@ -80,16 +80,16 @@ public class PlayerParams : MonoBehaviour {
 		UpdateSurvivedTime();
 
 		// Saved money for levels 1 to 3 replaces the default of 100. A missing PlayerPrefs key
-		// reads as 0, so the player starts broke rather than with 100.
+		// keeps the default.
 		switch (Global.curLevel) {
 		case 1:
-			playerMoney = PlayerPrefs.GetInt ("1_PlayerMoney");
+			playerMoney = PlayerPrefs.GetInt ("1_PlayerMoney", playerMoney);
 			break;
 		case 2:
-			playerMoney = PlayerPrefs.GetInt ("2_PlayerMoney");
+			playerMoney = PlayerPrefs.GetInt ("2_PlayerMoney", playerMoney);
 			break;
 		case 3:
-			playerMoney = PlayerPrefs.GetInt ("3_PlayerMoney");
+			playerMoney = PlayerPrefs.GetInt ("3_PlayerMoney", playerMoney);
 			break;
 		}
 
@@ -194,6 +194,7 @@ public class PlayerParams : MonoBehaviour {
 			if (playerHealth <= 0)
 			{
 				playerHealth = 0;
+				isDead = true;
 				GetComponent<Weapons>().ChangeWeapon(0);
 				player.GetComponent<FirstPersonController>().enabled = false;
 				mainCamera.transform.parent = null;

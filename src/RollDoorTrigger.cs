@@ -19,14 +19,11 @@ public class RollDoorTrigger : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Only bodies with a Rigidbody open the doors. The Contains check stops one object with
-        // several colliders being listed twice.
+        // Only bodies with a Rigidbody open the doors. An object is listed once for each of its
+        // colliders inside, so it counts as gone only when the last one leaves.
         if (other.gameObject.GetComponent<Rigidbody>())
         {
-            if (!trigObjects.Contains(other.gameObject))
-            {
-                trigObjects.Add(other.gameObject);
-            }
+            trigObjects.Add(other.gameObject);
 
             for (int i = 0; i < rollDoors.Length; i++)
             {

@@ -41,7 +41,7 @@ namespace UnityEngine
             ints = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
         }
 
-        public static int GetInt(string key) => ints.TryGetValue(key, out int value) ? value : 0;
+        public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int value) ? value : defaultValue;
         public static void SetInt(string key, int value) => ints[key] = value;
         public static void DeleteAll() => ints.Clear();
         public static void Save() => File.WriteAllLines(file, ints.Select(p => p.Key + "=" + p.Value));

@@ -109,6 +109,7 @@ public class JobTests
         string log = Play("goto Cop", "look Cop", "Mouse0", "wait 20");
         Assert.Equal(0, Player.playerHealth);
         Assert.True(Player.isDead);
+        Assert.False(game.Get<Animator>("Hands").GetBool("isDeath"));
         Assert.Contains("level loaded MainMenu", log);
         Assert.Contains("fade 1.", log.Split('\n').Last());
         Assert.True(AudioListener.volume <= 0.01f);
@@ -484,6 +485,15 @@ public class JobTests
         Assert.InRange(door.position.y, 2.5f, 2.8f);
         Play("goto Bed", "wait 5");
         Assert.Equal(1.5f, door.position.y, 3);
+
+        // Under a turned frame the door still rolls along its own up.
+        RollDoor side = new GameObject("SideDoor").AddComponent<RollDoor>();
+        side.transform.parent = new GameObject("Frame") { transform = { rotation = Quaternion.Euler(0, 0, 90) } }.transform;
+        side.zOffset = 2;
+        Play("wait 0.1");
+        side.OpenDoor();
+        Play("wait 6");
+        Assert.Equal(new Vector3(0, 2, 0), side.transform.position);
     }
 
     [Fact]
