@@ -490,7 +490,6 @@ public class JobTests
         RollDoor side = new GameObject("SideDoor").AddComponent<RollDoor>();
         side.transform.parent = new GameObject("Frame") { transform = { rotation = Quaternion.Euler(0, 0, 90) } }.transform;
         side.zOffset = 2;
-        Play("wait 0.1");
         side.OpenDoor();
         Play("wait 6");
         Assert.Equal(new Vector3(0, 2, 0), side.transform.position);
