@@ -295,23 +295,23 @@ public class Inventory : MonoBehaviour
                 switch (inventoryItems[i].itemID)
                 {
                     case 0:
-                        drop = Instantiate(burgerElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation) as GameObject;
+                        drop = Instantiate(burgerElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation);
                         break;
 
                     case 1:
-                        drop = Instantiate(milkElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation) as GameObject;
+                        drop = Instantiate(milkElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation);
                         break;
 
                     case 2:
-                        drop = Instantiate(bananaElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation) as GameObject;
+                        drop = Instantiate(bananaElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation);
                         break;
 
                     case 3:
-                        drop = Instantiate(sodaElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation) as GameObject;
+                        drop = Instantiate(sodaElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation);
                         break;
 
                     case 4:
-                        drop = Instantiate(matchesElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation) as GameObject;
+                        drop = Instantiate(matchesElement, new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z) + mainCamera.transform.forward * 1.0f, transform.rotation);
                         // The dropped pickup carries the remaining match count so it can be picked
                         // up with the same amount.
                         drop.GetComponent<Element>().amount = inventoryItems[i].itemAmount;
