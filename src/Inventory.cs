@@ -327,21 +327,20 @@ public class Inventory : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the parameter name, this takes a slot index. The slot is replaced with an empty
-    /// Item, keeping the list length equal to the slot count.
+    /// The slot is replaced with an empty Item, keeping the list length equal to the slot count.
     /// </summary>
-    public void RemoveItem(int itemId)
+    public void RemoveItem(int slotIndex)
     {
-        if (inventoryItems[itemId].itemID == 4) 
+        if (inventoryItems[slotIndex].itemID == 4) 
         {
             GetComponent<Weapons>().RemoveWeapon(13);
         }
 
-        inventoryItems.RemoveAt(itemId);
-        inventoryItems.Insert(itemId, new Item());
-        invSlots[itemId].GetComponent<Image>().sprite = emptySlot;
+        inventoryItems.RemoveAt(slotIndex);
+        inventoryItems.Insert(slotIndex, new Item());
+        invSlots[slotIndex].GetComponent<Image>().sprite = emptySlot;
 
-        UpdateAmountText(itemId);
+        UpdateAmountText(slotIndex);
         itemsCount--;
         UpdateHeaderText();
     }
@@ -405,17 +404,17 @@ public class Inventory : MonoBehaviour
     /// <summary>
     /// Only matches show a count; other items clear the label.
     /// </summary>
-    void UpdateAmountText(int itemId)
+    void UpdateAmountText(int slotIndex)
     {
         for (int i = 0; i < database.items.Count; i++)
         {
-            if (inventoryItems[itemId].itemName == database.items[i].itemName)
+            if (inventoryItems[slotIndex].itemName == database.items[i].itemName)
             {
-                if (inventoryItems[itemId].itemID == 4) invSlots[itemId].transform.GetChild(0).GetComponent<Text>().text = inventoryItems[itemId].itemAmount.ToString();
+                if (inventoryItems[slotIndex].itemID == 4) invSlots[slotIndex].transform.GetChild(0).GetComponent<Text>().text = inventoryItems[slotIndex].itemAmount.ToString();
             }
             else
             {
-                invSlots[itemId].transform.GetChild(0).GetComponent<Text>().text = string.Empty;
+                invSlots[slotIndex].transform.GetChild(0).GetComponent<Text>().text = string.Empty;
             }
         }
     }
