@@ -9,7 +9,7 @@ public class RollDoor : MonoBehaviour
     /// <summary>
     /// While true the door rests at startPos. OpenDoor clears it, and the door rolls toward endPos.
     /// </summary>
-    bool open = true;
+    bool isClosed = true;
 
     void Start()
     {
@@ -19,7 +19,7 @@ public class RollDoor : MonoBehaviour
 
     void Update()
     {
-        if (!open)
+        if (!isClosed)
         {
             // Moves at 0.4 units per second either way.
             transform.localPosition = Vector3.MoveTowards(transform.localPosition, endPos, Time.deltaTime * 0.4f);
@@ -32,16 +32,16 @@ public class RollDoor : MonoBehaviour
 
     public void DoorState()
     {
-        open = !open;
+        isClosed = !isClosed;
     }
 
     public void OpenDoor()
     {
-        open = false;
+        isClosed = false;
     }
 
     public void CloseDoor()
     {
-        open = true;
+        isClosed = true;
     }
 }
