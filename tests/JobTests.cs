@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, played with the start's commands on the scene it builds,
+/// One test a job of the game, played with the start's commands on the scene it builds,
 /// then the rules those jobs rest on.
 /// </summary>
 public class JobTests
